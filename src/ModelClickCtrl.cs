@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Fires global event 1 on a tap and 2 on a double tap when the ray hits the collider.
+/// </summary>
+public class ModelClickCtrl : ModelController
+{
+    public Collider mCollider;
+
+    void Start()
+    {}
+
+    void Update()
+    {}
+
+    public override void injectClick(WB_Click t)
+    {
+        if (null == mCollider) {
+            return;
+        }
+
+        // The touch y is flipped into Unity's bottom-up screen coordinates.
+        UnityEngine.Vector3 mousePoint = new UnityEngine.Vector3((float)t.mScreenPosition.x, UnityEngine.Camera.main.pixelHeight - (float)t.mScreenPosition.y, 0.0f);
+        UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(mousePoint);
+        UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
+        // Only this collider is tested, up to 1000 units away.
+        if (mCollider.Raycast(ray, out hit, 1000.0f)) {
+            GlobalEvent.fire(1, mCollider.gameObject, null);
+        }        
+    }
+
+    public override void injectDoubleClick(WB_Click t)
+    {
+        if (null == mCollider) {
+            return;
+        }
+
+        UnityEngine.Vector3 mousePoint = new UnityEngine.Vector3((float)t.mScreenPosition.x, UnityEngine.Camera.main.pixelHeight - (float)t.mScreenPosition.y, 0.0f);
+        UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(mousePoint);
+        UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
+        if (mCollider.Raycast(ray, out hit, 1000.0f)) {
+            GlobalEvent.fire(2, mCollider.gameObject, null);
+        }
+    }
+}
