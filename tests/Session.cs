@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test runs in a fresh world: a folder of its own as the data path, the start scene built by
+/// the example's own method, its first frames run, and the messages to the app recorded.
+/// </summary>
+public abstract class Session : IDisposable
+{
+    protected readonly List<string> Replies = new List<string>();
+    readonly string mFolder = Directory.CreateTempSubdirectory("session").FullName;
+    readonly string mStartFolder = Directory.GetCurrentDirectory();
+
+    protected Session()
+    {
+        Directory.SetCurrentDirectory(mFolder);
+        Player.Reset();
+        AndroidJavaClass.Host = (className, method, args) => Replies.Add(string.Join("^", args));
+        Player.SceneBuilder = Host.BuildScene;
+        Host.BuildScene("test0");
+        Frames(6);
+    }
+
+    public void Dispose()
+    {
+        Player.Reset();
+        Directory.SetCurrentDirectory(mStartFolder);
+        Directory.Delete(mFolder, true);
+    }
+
+    protected static void Frames(int count) { Host.RunFrames(count); }
+
+    /// <summary>A message from the app, then the example's 6 frames.</summary>
+    protected void Send(string message)
+    {
+        PluginInterface.Instance.MessageCenter.MessageFromPlugin(message);
+        Frames(6);
+    }
+}
