@@ -42,4 +42,24 @@ public abstract class Session : IDisposable
         PluginInterface.Instance.MessageCenter.MessageFromPlugin(message);
         Frames(6);
     }
+
+    /// <summary>A bundle file of the given assets, each a JSON object of components.</summary>
+    protected static void WriteBundle(string path, string assets)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
+        File.WriteAllText(path, "{" + assets + "}");
+    }
+
+    /// <summary>The sample stone of DESIGN.md, under the given asset name.</summary>
+    protected static string Stone(string name)
+    {
+        return "\"" + name + "\": {\"Renderer\": {}, \"Collider\": {}, \"Rigidbody\": {}, \"ModelClickCtrl\": {\"mCollider\": \"Collider\"}, " +
+            "\"StoneRotCtrl\": {}, \"StoneZoomCtrl\": {}, \"ZoomToggle\": {}, \"EventToggleCtrl\": {\"mInvEvents\": [1], " +
+            "\"mInvArgs\": [{\"x\": 1, \"y\": 2, \"z\": 0.5}], \"mInvObjects\": [\"ZoomToggle\"]}}";
+    }
+
+    protected static ModelMgr Models { get { return GameObject.Find("ModelMgr").GetComponent<ModelMgr>(); } }
+
+    /// <summary>The model that ModelMgr shows, or null.</summary>
+    protected static GameObject Shown { get { return Models.transform.childCount > 0 ? Models.transform.GetChild(0).gameObject : null; } }
 }

@@ -16,6 +16,7 @@ namespace UnityEngine
         static readonly List<Object> s_destroyed = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> s_messages = new Dictionary<(Type, string), MethodInfo>();
         static string s_sceneToLoad;
+        static double s_time;
 
         /// <summary>Builds the named scene's content, as its scene file would.</summary>
         public static Action<string> SceneBuilder;
@@ -34,7 +35,8 @@ namespace UnityEngine
         {
             frameCount++;
             Time.deltaTime = dt;
-            Time.realtimeSinceStartup += dt;
+            s_time += dt;
+            Time.realtimeSinceStartup = (float)s_time;
             MonoBehaviour[] behaviours = s_behaviours.ToArray();
             Array.Reverse(behaviours);
             foreach (MonoBehaviour b in behaviours)
@@ -79,6 +81,7 @@ namespace UnityEngine
             s_coroutines.Clear();
             s_sceneToLoad = null;
             frameCount = 0;
+            s_time = 0;
             Time.realtimeSinceStartup = 0;
         }
 
