@@ -64,7 +64,7 @@ public class ModelLoadTests : Session
     [Fact]
     public void ASecondLoadWhileOneRunsWaitsAndIsShownOnceDone()
     {
-        PluginInterface.Instance.MessageCenter.MessageFromPlugin("model.load^rocks^a");
+        Post("model.load^rocks^a");
         Frames(2);
         Replies.Clear();
 
@@ -84,7 +84,7 @@ public class ModelLoadTests : Session
         Send("model.load^rocks^b");
         Replies.Clear();
 
-        PluginInterface.Instance.MessageCenter.MessageFromPlugin("model.load^rocks^a");
+        Post("model.load^rocks^a");
 
         Assert.Same(first, Shown);
         Assert.True(first.activeSelf);

@@ -14,6 +14,9 @@ using Xunit;
 public abstract class Session : IDisposable
 {
     protected readonly List<string> Replies = new List<string>();
+    /// <summary>The GlobalEvents that Listen asked for: the id and the argument.</summary>
+    protected readonly List<KeyValuePair<int, object>> Events = new List<KeyValuePair<int, object>>();
+    readonly List<int> mListened = new List<int>();
     readonly string mFolder = Directory.CreateTempSubdirectory("session").FullName;
     readonly string mStartFolder = Directory.GetCurrentDirectory();
 
@@ -29,6 +32,10 @@ public abstract class Session : IDisposable
 
     public void Dispose()
     {
+        foreach (int id in mListened)
+        {
+            GlobalEvent.unsubscribe(id, OnEvent);
+        }
         Player.Reset();
         Directory.SetCurrentDirectory(mStartFolder);
         Directory.Delete(mFolder, true);
@@ -39,8 +46,26 @@ public abstract class Session : IDisposable
     /// <summary>A message from the app, then the example's 6 frames.</summary>
     protected void Send(string message)
     {
-        PluginInterface.Instance.MessageCenter.MessageFromPlugin(message);
+        Post(message);
         Frames(6);
+    }
+
+    /// <summary>A message from the app with no frames after it.</summary>
+    protected static void Post(string message) { PluginInterface.Instance.MessageCenter.MessageFromPlugin(message); }
+
+    protected void Listen(params int[] ids)
+    {
+        foreach (int id in ids)
+        {
+            GlobalEvent.subscribe(id, OnEvent);
+            mListened.Add(id);
+        }
+    }
+
+    bool OnEvent(int evnt, GameObject sender, object arg)
+    {
+        Events.Add(new KeyValuePair<int, object>(evnt, arg));
+        return true;
     }
 
     /// <summary>A bundle file of the given assets, each a JSON object of components.</summary>
