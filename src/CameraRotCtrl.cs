@@ -27,7 +27,11 @@ public class CameraRotCtrl : ModelController
 
     private const float cRotateScaleX = 0.15f;
     private const float cRotateScaleY = 0.1f;
-    private const float cYLimitAngle = 60;
+    private bool mbLimitPitch = true;
+    private float mPitchLimitAngle = 60;
+    private bool mbLimitYaw = false;
+    private float mYawLimitAngle = 60;
+    private float mStartYaw;
     private float mLerp_T = 0;
     private const float cZoomScale = 1;
     private bool mbLookAtOffsetYOnly = true;
@@ -55,6 +59,7 @@ public class CameraRotCtrl : ModelController
         // The camera starts halfway between the min and max distance.
         mLerp_T = 0.5f;
         tCamera.position = mLookAtPoint - tCamera.forward * (mMinDistance * (1 - mLerp_T) + mMaxDistance * mLerp_T);
+        mStartYaw = tCamera.eulerAngles.y;
     }
 
     void Update()
@@ -73,20 +78,26 @@ public class CameraRotCtrl : ModelController
         Transform tCamera = Camera.main.transform;
         Vector2 TouchDelta = t.mDeltaPosition;
         Transform tTarget = this.transform;
+        float roty = TouchDelta.x * cRotateScaleX;
+        if (mbLimitYaw) {
+            // Yaw from where Start placed the camera, within -180 to 180 degrees.
+            float yaw = (tCamera.eulerAngles.y - mStartYaw + 540) % 360 - 180;
+            roty = Mathf.Clamp(yaw + roty, -mYawLimitAngle, mYawLimitAngle) - yaw;
+        }
         // Horizontal drag orbits around world up at 0.15 degrees per pixel.
-        tCamera.RotateAround(tTarget.position, Vector3.up, TouchDelta.x * cRotateScaleX);
+        tCamera.RotateAround(tTarget.position, Vector3.up, roty);
 
         var euler = tCamera.eulerAngles;
         float rotx = TouchDelta.y * cRotateScaleY;
         float orix = euler.x;
         float tarx = orix + rotx;
-        // Euler x runs 0 to 360, so pitch is held within 60 degrees down and 300, meaning 60
-        // degrees up.
-        if (tarx > cYLimitAngle && tarx < 180) {
-            rotx = cYLimitAngle - orix;
+        // Euler x runs 0 to 360, so pitch is held within the limit angle down and 360 less the
+        // limit angle, meaning that angle up.
+        if (mbLimitPitch && tarx > mPitchLimitAngle && tarx < 180) {
+            rotx = mPitchLimitAngle - orix;
         }
-        else if (tarx >= 180 && tarx < 300) {
-            rotx = 300 - orix;
+        else if (mbLimitPitch && tarx >= 180 && tarx < 360 - mPitchLimitAngle) {
+            rotx = 360 - mPitchLimitAngle - orix;
         }
         tCamera.RotateAround(tTarget.position, tCamera.right, rotx);
     }
@@ -117,5 +128,91 @@ public class CameraRotCtrl : ModelController
 
     public override void injectZoomEnd(WB_TouchZoom t)
     {
+    }
+
+    public override void setProperty(string name, string value)
+    {
+        if (name == ".camera_min_distance") {
+            mMinDistance = float.Parse(value);
+        }
+        else if (name == ".camera_max_distance") {
+            mMaxDistance = float.Parse(value);
+        }
+        else if (name == ".camera_cur_distance") {
+            Transform tCamera = Camera.main.transform;
+            tCamera.position = mLookAtPoint - tCamera.forward * float.Parse(value);
+        }
+        else if (name == ".camera_lookat_offset") {
+            mLookAtOffset = readVector(value);
+        }
+        else if (name == ".camera_position") {
+            Camera.main.transform.position = readVector(value);
+        }
+        else if (name == ".camera_limit_pitch") {
+            mbLimitPitch = readBool(value);
+        }
+        else if (name == ".camera_pitch_limit_angle") {
+            mPitchLimitAngle = float.Parse(value);
+        }
+        else if (name == ".camera_limit_yaw") {
+            mbLimitYaw = readBool(value);
+        }
+        else if (name == ".camera_yaw_limit_angle") {
+            mYawLimitAngle = float.Parse(value);
+        }
+    }
+
+    public override string getProperty(string name)
+    {
+        if (name == ".camera_min_distance") {
+            return mMinDistance.ToString();
+        }
+        if (name == ".camera_max_distance") {
+            return mMaxDistance.ToString();
+        }
+        if (name == ".camera_cur_distance") {
+            return (mLookAtPoint - Camera.main.transform.position).magnitude.ToString();
+        }
+        if (name == ".camera_lookat_offset") {
+            return writeVector(mLookAtOffset);
+        }
+        if (name == ".camera_position") {
+            return writeVector(Camera.main.transform.position);
+        }
+        if (name == ".camera_limit_pitch") {
+            return mbLimitPitch ? "1" : "0";
+        }
+        if (name == ".camera_pitch_limit_angle") {
+            return mPitchLimitAngle.ToString();
+        }
+        if (name == ".camera_limit_yaw") {
+            return mbLimitYaw ? "1" : "0";
+        }
+        if (name == ".camera_yaw_limit_angle") {
+            return mYawLimitAngle.ToString();
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Reads "x,y,z" as WB_V3d_F reads three parameters.
+    /// </summary>
+    private static Vector3 readVector(string value)
+    {
+        WB_V3d_F v = new WB_V3d_F();
+        v.read(value.Split(','), 0);
+        return v.value;
+    }
+
+    private static string writeVector(Vector3 v)
+    {
+        return v.x + "," + v.y + "," + v.z;
+    }
+
+    private static bool readBool(string value)
+    {
+        WB_bool b = new WB_bool();
+        b.read(new string[] { value }, 0);
+        return b.value;
     }
 }

@@ -161,7 +161,23 @@ public class GameMain : MonoBehaviour
 
     void on_event_APP_GET_PROPERTY(int name, string[] param)
     {
-
+        // Splits the key as APP_SET_PROPERTY does and replies with an empty value when no receiver
+        // holds the name.
+        string type = param[1].Split('.')[0];
+        string pname = param[1].Remove(0, type.Length);
+        string value = null;
+        if (type == "camera")
+        {
+            value = d_camera_mgr.getProperty(pname);
+        }
+        else if (type == "ctrl")
+        {
+            foreach (ModelController ctrl in d_model_mgr.d_ctrl_list)
+            {
+                value = value ?? ctrl.getProperty(pname);
+            }
+        }
+        PluginInterface.SendMessageToPlugin(unity_event.APP_GET_PROPERTY, param[1], value ?? string.Empty);
     }
 
     void on_event_VIEW_RESIZE(int name, string[] param)

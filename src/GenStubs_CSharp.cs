@@ -131,6 +131,7 @@ public class unity_event
     public static string MODEL_LOAD_STATE = "model.load_state";
     public static string MODEL_LOAD_PROGRESS = "model.load_progress";
     public static string INPUT_HIT_INFO = "input.hit_info";
+    public static string APP_GET_PROPERTY = "app.get_property";
 }
 public class app_property
 {

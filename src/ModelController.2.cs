@@ -9,6 +9,7 @@ public class StoneRotCtrl : ModelController
 {
     public float cRotateScale = 0.0015f;
     public float cTouchBackTraceTime = 0.1f;
+    public float cTorqueScale = 1.0f;
     Rigidbody mRigidBody;
     Vector3 mRotAxis;
 
@@ -76,7 +77,7 @@ public class StoneRotCtrl : ModelController
                 // Example: 200 units over 0.1 s gives 200 * 0.0015 / 0.1 = 3. With fixedDeltaTime
                 // 0.02 the torque is 150.
                 float speed = pos_dt.magnitude * cRotateScale / time_dt;
-                float factor = 1.0f;
+                float factor = cTorqueScale;
                 float deltaTimeScale = Time.fixedDeltaTime;
                 // Dividing by fixedDeltaTime cancels the one-step integration of ForceMode.Force,
                 // so the angular velocity changes by about speed over inertia.
@@ -90,6 +91,31 @@ public class StoneRotCtrl : ModelController
         Vector4 e = mRotAxis;
         GlobalEvent.fire(wbEvent.gameplay_rotctrl_end, gameObject, e);
     }
+
+    public override void setProperty(string name, string value)
+    {
+        if (name == ".rotate_scale")
+        {
+            cRotateScale = float.Parse(value);
+        }
+        else if (name == ".torque_scale")
+        {
+            cTorqueScale = float.Parse(value);
+        }
+    }
+
+    public override string getProperty(string name)
+    {
+        if (name == ".rotate_scale")
+        {
+            return cRotateScale.ToString();
+        }
+        if (name == ".torque_scale")
+        {
+            return cTorqueScale.ToString();
+        }
+        return null;
+    }
 }
 
 /// <summary>
@@ -100,6 +126,7 @@ public class StoneXRotCtrl : ModelController
 {
     public float cRotateScale = 0.0015f;
     public float cTouchBackTraceTime = 0.1f;
+    public float cTorqueScale = 1.0f;
     readonly Vector3 mRotAxis = Vector3.right;
     Rigidbody mRigidBody;
 
@@ -147,7 +174,7 @@ public class StoneXRotCtrl : ModelController
             if (time_dt > 0.01f)
             {
                 float speed = -pos_dt.y * cRotateScale / time_dt;
-                float factor = 1.0f;
+                float factor = cTorqueScale;
                 float deltaTimeScale = Time.fixedDeltaTime;
                 float torqueMag = (factor * speed) / deltaTimeScale;
                 Vector3 torqueDir = mRotAxis * torqueMag;
@@ -158,6 +185,31 @@ public class StoneXRotCtrl : ModelController
         Vector4 e = mRotAxis;
         GlobalEvent.fire(wbEvent.gameplay_rotctrl_end, gameObject, e);
     }
+
+    public override void setProperty(string name, string value)
+    {
+        if (name == ".rotate_scale")
+        {
+            cRotateScale = float.Parse(value);
+        }
+        else if (name == ".torque_scale")
+        {
+            cTorqueScale = float.Parse(value);
+        }
+    }
+
+    public override string getProperty(string name)
+    {
+        if (name == ".rotate_scale")
+        {
+            return cRotateScale.ToString();
+        }
+        if (name == ".torque_scale")
+        {
+            return cTorqueScale.ToString();
+        }
+        return null;
+    }
 }
 
 /// <summary>
@@ -167,6 +219,7 @@ public class StoneYRotCtrl : ModelController
 {
     public float cRotateScale = 0.0015f;
     public float cTouchBackTraceTime = 0.1f;
+    public float cTorqueScale = 1.0f;
     readonly Vector3 mRotAxis = Vector3.up;
     Rigidbody mRigidBody;
 
@@ -214,7 +267,7 @@ public class StoneYRotCtrl : ModelController
             if (time_dt > 0.01f)
             {
                 float speed = -pos_dt.x * cRotateScale / time_dt;
-                float factor = 1.0f;
+                float factor = cTorqueScale;
                 float deltaTimeScale = Time.fixedDeltaTime;
                 float torqueMag = (factor * speed) / deltaTimeScale;
                 Vector3 torqueDir = mRotAxis * torqueMag;
@@ -224,6 +277,31 @@ public class StoneYRotCtrl : ModelController
 
         Vector4 e = mRotAxis;
         GlobalEvent.fire(wbEvent.gameplay_rotctrl_end, gameObject, e);
+    }
+
+    public override void setProperty(string name, string value)
+    {
+        if (name == ".rotate_scale")
+        {
+            cRotateScale = float.Parse(value);
+        }
+        else if (name == ".torque_scale")
+        {
+            cTorqueScale = float.Parse(value);
+        }
+    }
+
+    public override string getProperty(string name)
+    {
+        if (name == ".rotate_scale")
+        {
+            return cRotateScale.ToString();
+        }
+        if (name == ".torque_scale")
+        {
+            return cTorqueScale.ToString();
+        }
+        return null;
     }
 }
 

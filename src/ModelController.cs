@@ -39,4 +39,13 @@ public class ModelController : MonoBehaviour
 
     public virtual void setProperty(string name, string value)
     {}
+
+    /// <summary>
+    /// Returns the value in the form setProperty takes, or null when this controller does not hold
+    /// the name.
+    /// </summary>
+    public virtual string getProperty(string name)
+    {
+        return null;
+    }
 }

@@ -13,35 +13,15 @@ public class InputTests : Session
     {
         Send("scene.load^garden");
         Send("view.resize^0^0^1080^1920");
-        WriteBundle("assets/AB_Android/input", Stone("stone") + "," +
+        WriteBundle("assets/AB_Android/input", Stone("stone") + "," + Orbit + "," +
             "\"x\": {\"Rigidbody\": {}, \"StoneXRotCtrl\": {}}," +
             "\"y\": {\"Rigidbody\": {}, \"StoneYRotCtrl\": {}}," +
-            "\"orbit\": {\"Renderer\": {}, \"CameraRotCtrl\": {}}," +
             "\"grow\": {\"Scale0To1\": {}, \"StoneZoomCtrl\": {}}," +
             "\"toggles\": {\"Collider\": {}, \"ModelClickCtrl\": {\"mCollider\": \"Collider\"}, \"SkinnedMeshRenderer\": {}, \"AudioSource\": {}," +
             " \"AlphaFadeToggle\": {}, \"AudioFadeToggle\": {}, \"BlendShapeToggle\": {}, \"ZoomToggle\": {\"bShutdownAfterToggleOn\": true}," +
             " \"EventToggleCtrl\": {\"mInvEvents\": [1], \"mInvObjects\": [\"AlphaFadeToggle\", \"AudioFadeToggle\", \"BlendShapeToggle\", \"ZoomToggle\"]," +
             " \"mInvArgs\": [{\"x\": 0, \"y\": 1, \"z\": 0.5}, {\"x\": 1, \"y\": 0, \"z\": 0.5}, {\"x\": 0, \"y\": 100, \"z\": 0.5}, {\"x\": 1, \"y\": 2, \"z\": 0.5}]}}");
     }
-
-    GameObject Load(string asset)
-    {
-        Send("model.load^input^" + asset);
-        return Shown;
-    }
-
-    /// <summary>A drag of two steps, 2 frames apart, from (x, y) by (dx, dy) each, then the release.</summary>
-    static void Drag(float x, float y, float dx, float dy)
-    {
-        Post("input.touch^1^" + x + "^" + y);
-        Frames(2);
-        Post("input.touch^2^" + (x + dx) + "^" + (y + dy));
-        Frames(2);
-        Post("input.touch^3^" + (x + 2 * dx) + "^" + (y + 2 * dy));
-        Frames(2);
-    }
-
-    static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
     [Fact]
     public void ViewResizeScalesTouchesAndClicksAndDropsAGestureInProgress()

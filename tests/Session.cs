@@ -83,6 +83,29 @@ public abstract class Session : IDisposable
             "\"mInvArgs\": [{\"x\": 1, \"y\": 2, \"z\": 0.5}], \"mInvObjects\": [\"ZoomToggle\"]}}";
     }
 
+    /// <summary>A model whose CameraRotCtrl orbits the camera round it.</summary>
+    protected const string Orbit = "\"orbit\": {\"Renderer\": {}, \"CameraRotCtrl\": {}}";
+
+    /// <summary>Loads an asset of the bundle "input" and returns the model shown.</summary>
+    protected GameObject Load(string asset)
+    {
+        Send("model.load^input^" + asset);
+        return Shown;
+    }
+
+    /// <summary>A drag of two steps, 2 frames apart, from (x, y) by (dx, dy) each, then the release.</summary>
+    protected static void Drag(float x, float y, float dx, float dy)
+    {
+        Post("input.touch^1^" + x + "^" + y);
+        Frames(2);
+        Post("input.touch^2^" + (x + dx) + "^" + (y + dy));
+        Frames(2);
+        Post("input.touch^3^" + (x + 2 * dx) + "^" + (y + 2 * dy));
+        Frames(2);
+    }
+
+    protected static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
+
     protected static ModelMgr Models { get { return GameObject.Find("ModelMgr").GetComponent<ModelMgr>(); } }
 
     /// <summary>The model that ModelMgr shows, or null.</summary>
