@@ -137,7 +137,11 @@ namespace UnityEngine
                 Object obj = s_destroyed[0];
                 s_destroyed.RemoveAt(0);
                 if (obj is GameObject go) { DestroyNow(go); }
-                else if (obj is Component c && !c.m_destroyed) { DestroyComponent(c); }
+                else if (obj is Component c && !c.m_destroyed)
+                {
+                    DestroyComponent(c);
+                    c.gameObject.m_components.Remove(c);
+                }
             }
             if (s_sceneToLoad != null)
             {
