@@ -1,7 +1,6 @@
 // The player loop of the stand-in for the Unity engine: the stand-in's own, not a Unity API. The
 // host (the example or a test) runs the frames, quits, and builds the scenes that LoadScene names.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -24,7 +23,7 @@ namespace UnityEngine
         public static int frameCount { get; private set; }
 
         /// <summary>The live objects of the scene, oldest first.</summary>
-        public static IEnumerable<GameObject> Objects { get { return s_objects.Where(go => !go.m_destroyed); } }
+        public static IEnumerable<GameObject> Objects { get { return s_objects; } }
 
         /// <summary>
         /// One frame: pending Starts, Updates of active enabled behaviours (newest first, as Unity's
