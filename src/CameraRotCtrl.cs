@@ -90,9 +90,9 @@ public class CameraRotCtrl : ModelController
         var euler = tCamera.eulerAngles;
         float rotx = TouchDelta.y * cRotateScaleY;
         float orix = euler.x;
-        float tarx = orix + rotx;
-        // Euler x runs 0 to 360, so pitch is held within the limit angle down and 360 less the
-        // limit angle, meaning that angle up.
+        float tarx = ((orix + rotx) % 360 + 360) % 360;
+        // Euler x runs 0 to 360, and so does tarx, so pitch is held within the limit angle down
+        // and 360 less the limit angle, meaning that angle up.
         if (mbLimitPitch && tarx > mPitchLimitAngle && tarx < 180) {
             rotx = mPitchLimitAngle - orix;
         }

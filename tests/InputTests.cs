@@ -136,6 +136,11 @@ public class InputTests : Session
         Drag(300, 300, 0, 1080);
         Assert.Equal(60f, camera.eulerAngles.x, 1);
         Assert.Equal(distance, Distance(camera.position, orbit.transform.position), 4);
+
+        // Back near level, then one upward step of 80 degrees stops at the limit, 60 degrees up.
+        Drag(300, 1800, 0, -600);
+        Drag(300, 1800, 0, -800);
+        Assert.Equal(300f, camera.eulerAngles.x, 1);
     }
 
     [Fact]
