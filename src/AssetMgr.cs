@@ -45,7 +45,7 @@ public class AssetMgr : MonoBehaviour
         UpdateAssetPool();
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         ClearAssetPool();
     }

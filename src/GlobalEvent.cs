@@ -69,7 +69,7 @@ public class GlobalEvent : Singleton<GlobalEvent>
                 DelegateType callback = ds[i] as DelegateType;
 
                 bool ret = callback.Invoke(evnt, sender, arg);
-                if (ret == false)
+                if (ret == false && m_Delegates.TryGetValue(evnt, out d))
                 {
                     System.Delegate currentDel = System.Delegate.Remove(d, callback);
                     if (currentDel == null)

@@ -346,6 +346,8 @@ public class StoneZoomCtrl : ModelController
             // Stops Scale0To1 so it does not keep writing the scale during the pinch.
             comp.StopScale();
         }
+        // Ends a double click's scale animation, which would overwrite the pinch as well.
+        mLerp_T = 1.0f;
 
         // Only x is read, so the scale is assumed to be uniform.
         mCurrentScale = transform.localScale.x;

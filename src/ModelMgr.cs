@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class ModelMgr : MonoBehaviour
 {
-    public ModelController[] d_ctrl_list;
+    public ModelController[] d_ctrl_list = new ModelController[0];
     public AssetMgr d_model_cache;
 
     int d_loading_task_id = 0;
@@ -43,7 +43,7 @@ public class ModelMgr : MonoBehaviour
 
     public void onModelUnload(Transform m)
     {
-        d_ctrl_list = null;
+        d_ctrl_list = new ModelController[0];
         // remove previous model
         if (transform.childCount > 0)
         {

@@ -48,6 +48,8 @@ public class InputTests : Session
     [Fact]
     public void AClickOnTheModelFiresEvent1AndTogglesItsToggleObject()
     {
+        // No model yet: the click reaches no controller.
+        Send("input.click^540^960");
         GameObject stone = Load("stone");
         Listen(cClick);
 
@@ -60,6 +62,14 @@ public class InputTests : Session
         Assert.True(stone.GetComponent<ZoomToggle>().isOn);
         Frames(30);
         Assert.Equal(2f, stone.transform.localScale.x, 4);
+
+        // Two listeners that return false on one fire are both gone at the next.
+        int heard = 0;
+        GlobalEvent.subscribe(cClick, (evnt, sender, arg) => { heard++; return false; });
+        GlobalEvent.subscribe(cClick, (evnt, sender, arg) => { heard++; return false; });
+        Send("input.click^540^960");
+        Send("input.click^540^960");
+        Assert.Equal(2, heard);
     }
 
     [Fact]

@@ -16,6 +16,9 @@ public class PropertyTests : Session
     [Fact]
     public void ASetThenAGetRepliesWithTheValueAndAnUnknownNameWithNothing()
     {
+        // No model yet: no controller holds the name.
+        Send("app.get_property^ctrl.rotate_scale");
+        Assert.Equal("app.get_property^ctrl.rotate_scale^", Replies.Last());
         GameObject orbit = Load("orbit");
 
         Send("app.set_property^camera.fov^45");
