@@ -51,3 +51,101 @@ public class WB_V4d_F
         return seek_offset;
     }
 }
+
+public class WB_Rect_I
+{
+    public UnityEngine.RectInt value;
+
+    public int read(string[] param, int seek_offset)
+    {
+        string xMin = param[seek_offset++];
+        string yMin = param[seek_offset++];
+        string width = param[seek_offset++];
+        string height = param[seek_offset++];
+        value.xMin = int.Parse(xMin);
+        value.yMin = int.Parse(yMin);
+        value.width = int.Parse(width);
+        value.height = int.Parse(height);
+        return seek_offset;
+    }
+}
+
+public class WB_Touch
+{
+    public int mFingureId;
+    public UIGestureRecognizerState mPhase;
+    public float mTimeStamp;
+    public UnityEngine.Vector2 mRawPosition;
+    public UnityEngine.Vector2 mPosition;
+    public UnityEngine.Vector2 mDeltaPosition;
+    public float mTime;
+    public float mDeltaTime;
+
+    /// <summary>
+    /// Consumes three strings: the phase as an integer UIGestureRecognizerState, then x and y. It
+    /// returns the offset after them. float.Parse uses the current culture, so the decimal
+    /// separator must match it.
+    /// </summary>
+    public int read(string[] param, int seek_offset)
+    {
+        string phase = param[seek_offset++];
+        string x = param[seek_offset++];
+        string y = param[seek_offset++];
+        // Only one finger is tracked, so the id is always 0. Position starts equal to the raw
+        // position, and the delta and time fields start at zero.
+        mFingureId = 0;
+        mPhase = (UIGestureRecognizerState)int.Parse(phase);
+        mRawPosition.x = float.Parse(x);
+        mRawPosition.y = float.Parse(y);
+        mPosition = mRawPosition;
+        mDeltaPosition = UnityEngine.Vector2.zero;
+        mTimeStamp = UnityEngine.Time.realtimeSinceStartup;
+        mTime = 0f;
+        mDeltaTime = 0f;
+        return seek_offset;
+    }
+}
+
+public class WB_TouchZoom
+{
+    public UIGestureRecognizerState mPhase;
+    public float mScale;
+    public float mTimeStamp;
+    public float mDeltaTime;
+
+    /// <summary>
+    /// Consumes two strings: the phase as an integer UIGestureRecognizerState, then the zoom scale.
+    /// </summary>
+    public int read(string[] param, int seek_offset)
+    {
+        string phase = param[seek_offset++];
+        string scale = param[seek_offset++];
+        mPhase = (UIGestureRecognizerState)int.Parse(phase);
+        mScale = float.Parse(scale);
+        mTimeStamp = UnityEngine.Time.realtimeSinceStartup;
+        mDeltaTime = 0f;
+        return seek_offset;
+    }
+}
+
+public class WB_Click
+{
+    public UnityEngine.Vector2 mRawPosition;
+    public UnityEngine.Vector2 mScreenPosition;
+    public float mTimeStamp;
+
+    /// <summary>
+    /// Consumes two strings, x and y. The screen position starts as an exact copy of the raw
+    /// position.
+    /// </summary>
+    public int read(string[] param, int seek_offset)
+    {
+        string x = param[seek_offset++];
+        string y = param[seek_offset++];
+        mRawPosition.x = float.Parse(x);
+        mRawPosition.y = float.Parse(y);
+        mScreenPosition = mRawPosition;
+        mTimeStamp = UnityEngine.Time.realtimeSinceStartup;
+        return seek_offset;
+    }
+}
