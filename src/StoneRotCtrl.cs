@@ -43,7 +43,7 @@ public class StoneRotCtrl : ModelController
 
         float move_len = axis.magnitude;
         // Axes shorter than 0.01 are skipped so a near-zero vector is never normalised.
-        if (move_len > 0.01f)
+        if (move_len > WB_Util.F_ELIPSON)
         {
             mRotAxis = axis.normalized;
             transform.RotateAround(mRotAxis, move_len * cRotateScale);
@@ -70,7 +70,7 @@ public class StoneRotCtrl : ModelController
             float time_dt = curr_touch.mTime - backward_touch.mTime;
             // Below 10 ms no torque is added, which avoids dividing by a tiny time. The body is
             // still released to physics.
-            if (time_dt > 0.01f)
+            if (time_dt > WB_Util.F_ELIPSON)
             {
                 Vector3 axis = WB_Util.RotAxisOfScreenDeltaMove(pos_dt);
                 mRotAxis = axis.normalized;

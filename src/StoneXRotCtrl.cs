@@ -54,7 +54,7 @@ public class StoneXRotCtrl : ModelController
 
             Vector2 pos_dt = curr_touch.mPosition - backward_touch.mPosition;
             float time_dt = curr_touch.mTime - backward_touch.mTime;
-            if (time_dt > 0.01f)
+            if (time_dt > WB_Util.F_ELIPSON)
             {
                 float speed = -pos_dt.y * cRotateScale / time_dt;
                 float factor = cTorqueScale;

@@ -53,7 +53,7 @@ public class StoneYRotCtrl : ModelController
 
             Vector2 pos_dt = curr_touch.mPosition - backward_touch.mPosition;
             float time_dt = curr_touch.mTime - backward_touch.mTime;
-            if (time_dt > 0.01f)
+            if (time_dt > WB_Util.F_ELIPSON)
             {
                 float speed = -pos_dt.x * cRotateScale / time_dt;
                 float factor = cTorqueScale;

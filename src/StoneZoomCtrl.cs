@@ -90,7 +90,7 @@ public class StoneZoomCtrl : ModelController
         if (Mathf.Abs(fs - 1.0f) < b)
         {
             mSlerpBeginScale = fs;
-            mSlerpEndScale = 3.0f;
+            mSlerpEndScale = cMaxScale;
             mLerp_T = 0.0f;
         }
         else
