@@ -87,9 +87,8 @@ public class CameraRotCtrl : ModelController
         // Horizontal drag orbits around world up at 0.15 degrees per pixel.
         tCamera.RotateAround(tTarget.position, Vector3.up, roty);
 
-        var euler = tCamera.eulerAngles;
         float rotx = TouchDelta.y * cRotateScaleY;
-        float orix = euler.x;
+        float orix = tCamera.eulerAngles.x;
         float tarx = ((orix + rotx) % 360 + 360) % 360;
         // Euler x runs 0 to 360, and so does tarx, so pitch is held within the limit angle down
         // and 360 less the limit angle, meaning that angle up.

@@ -240,8 +240,7 @@ public class GameMain : MonoBehaviour
         // param[1] is relative to the root data path and param[2] is the asset name inside the
         // bundle.
         string path = d_root_data_path + param[1];
-        string name1 = param[2];
-        d_model_mgr.changeModel(path, name1);
+        d_model_mgr.changeModel(path, param[2]);
     }
 
     void on_event_MODEL_LOAD_PACKAGE(int name, string[] param)
@@ -251,8 +250,7 @@ public class GameMain : MonoBehaviour
         // "b" with path "a/b/b". "a/b" gives asset "b" with the path unchanged. A path with no
         // slash is ignored.
         string[] subs = path.Split('/');
-        int length = subs.Length;
-        if (length < 2) { return; }
+        if (subs.Length < 2) { return; }
 
         string assetName = string.Empty;
         if (path.EndsWith("/"))

@@ -2,8 +2,7 @@ public class RandomColor : UnityEngine.MonoBehaviour
 {
     private void Start()
     {
-        UnityEngine.Color color = WB_Util.RandomColor();
-        gameObject.GetComponent<UnityEngine.Renderer>().material.color = color;
+        gameObject.GetComponent<UnityEngine.Renderer>().material.color = WB_Util.RandomColor();
         // Applied once at start and then disabled. Setting material.color gives this renderer its
         // own material instance.
         enabled = false;

@@ -60,9 +60,8 @@ public class StoneRotCtrl : ModelController
         {
             mRigidBody.isKinematic = false;
 
-            int num = tl.Count;
             // ModelMgr always appends the end touch before calling this, so tl is never empty.
-            WB_Touch curr_touch = tl[num - 1]; // get last
+            WB_Touch curr_touch = tl[tl.Count - 1]; // get last
             int backward_point_index = WB_Util.GetFinalTurningPoint(tl, cTouchBackTraceTime);
             WB_Touch backward_touch = tl[backward_point_index];
 
@@ -77,11 +76,9 @@ public class StoneRotCtrl : ModelController
                 // Example: 200 units over 0.1 s gives 200 * 0.0015 / 0.1 = 3. With fixedDeltaTime
                 // 0.02 the torque is 150.
                 float speed = pos_dt.magnitude * cRotateScale / time_dt;
-                float factor = cTorqueScale;
-                float deltaTimeScale = Time.fixedDeltaTime;
                 // Dividing by fixedDeltaTime cancels the one-step integration of ForceMode.Force,
                 // so the angular velocity changes by about speed over inertia.
-                float torqueMag = (factor * speed) / deltaTimeScale;
+                float torqueMag = (cTorqueScale * speed) / Time.fixedDeltaTime;
                 Vector3 torqueDir = mRotAxis * torqueMag;
                 mRigidBody.AddTorque(torqueDir, ForceMode.Force);
             }

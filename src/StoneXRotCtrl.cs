@@ -47,8 +47,7 @@ public class StoneXRotCtrl : ModelController
         {
             mRigidBody.isKinematic = false;
 
-            int num = tl.Count;
-            WB_Touch curr_touch = tl[num - 1]; // get last
+            WB_Touch curr_touch = tl[tl.Count - 1]; // get last
             int backward_point_index = WB_Util.FindDurationTouchPoint(tl, cTouchBackTraceTime);
             WB_Touch backward_touch = tl[backward_point_index];
 
@@ -57,9 +56,7 @@ public class StoneXRotCtrl : ModelController
             if (time_dt > WB_Util.F_ELIPSON)
             {
                 float speed = -pos_dt.y * cRotateScale / time_dt;
-                float factor = cTorqueScale;
-                float deltaTimeScale = Time.fixedDeltaTime;
-                float torqueMag = (factor * speed) / deltaTimeScale;
+                float torqueMag = (cTorqueScale * speed) / Time.fixedDeltaTime;
                 Vector3 torqueDir = mRotAxis * torqueMag;
                 mRigidBody.AddTorque(torqueDir, ForceMode.Force);
             }

@@ -57,8 +57,7 @@ public class StoneZoomCtrl : ModelController
         mCurrentScale *= t.mScale;
         mCurrentScale = Mathf.Clamp(mCurrentScale, cMinScale, cMaxScale);
 
-        float scale_val = mCurrentScale;
-        transform.localScale = new Vector3(scale_val, scale_val, scale_val);
+        transform.localScale = new Vector3(mCurrentScale, mCurrentScale, mCurrentScale);
 
         GlobalEvent.fire(wbEvent.gameplay_zoomctrl_update, gameObject, mCurrentScale);
     }
@@ -68,8 +67,7 @@ public class StoneZoomCtrl : ModelController
         mCurrentScale *= t.mScale;
         mCurrentScale = Mathf.Clamp(mCurrentScale, cMinScale, cMaxScale);
 
-        float scale_val = mCurrentScale;
-        transform.localScale = new Vector3(scale_val, scale_val, scale_val);
+        transform.localScale = new Vector3(mCurrentScale, mCurrentScale, mCurrentScale);
 
         GlobalEvent.fire(wbEvent.gameplay_zoomctrl_end, gameObject, mCurrentScale);
     }

@@ -39,14 +39,12 @@ public class ToggleObject : UnityEngine.MonoBehaviour
         if (mLerp.InProgress)
         {
             isFinished = false;
-            float current = mLerp.CurrentValue.x;
-            applyLerp(current);
+            applyLerp(mLerp.CurrentValue.x);
         }
         else if (arrived)
         {
             isFinished = true;
-            float final = mLerp.CurrentValue.x;
-            applyLerp(final);
+            applyLerp(mLerp.CurrentValue.x);
             if (bShutdownAfterToggleOn && isOn)
             {
                 isAlive = false;

@@ -13,8 +13,7 @@ public class WB_Util
         UnityEngine.Vector3 move = new UnityEngine.Vector3(dv.x, -dv.y, 0f);
         UnityEngine.Vector3 axis = new UnityEngine.Vector3(move.y, -move.x, 0f);
         UnityEngine.Matrix4x4 cameraToWorld = UnityEngine.Camera.main.cameraToWorldMatrix;
-        UnityEngine.Vector3 worldAxis = cameraToWorld.MultiplyVector(axis);
-        return worldAxis;
+        return cameraToWorld.MultiplyVector(axis);
     }
 
     public static System.Collections.ArrayList CopyChildren(UnityEngine.Transform p)
@@ -53,8 +52,7 @@ public class WB_Util
     {
         int lastIndex = tl.Count - 1;
         WB_Touch last = tl[lastIndex];
-        int index = lastIndex;
-        index--;
+        int index = lastIndex - 1;
         for (; index >= 0; index--)
         {
             WB_Touch touch = tl[index];
@@ -77,8 +75,7 @@ public class WB_Util
     {
         int lastIndex = tl.Count - 1;
         WB_Touch last = tl[lastIndex];
-        int startIndex = lastIndex;
-        startIndex--;
+        int startIndex = lastIndex - 1;
         for (; startIndex >= 0; startIndex--)
         {
             WB_Touch touch = tl[startIndex];

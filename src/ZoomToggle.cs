@@ -29,7 +29,6 @@ public class ZoomToggle : ToggleObject
     /// </summary>
     protected override void applyLerp(float v)
     {
-        UnityEngine.Vector3 scale = new UnityEngine.Vector3(v, v, v);
-        gameObject.transform.localScale = scale;
+        transform.localScale = new UnityEngine.Vector3(v, v, v);
     }
 }
