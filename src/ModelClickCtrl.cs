@@ -20,9 +20,9 @@ public class ModelClickCtrl : ModelController
         }
 
         // The touch y is flipped into Unity's bottom-up screen coordinates.
-        UnityEngine.Vector3 mousePoint = new UnityEngine.Vector3(t.mScreenPosition.x, UnityEngine.Camera.main.pixelHeight - t.mScreenPosition.y, 0.0f);
-        UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(mousePoint);
-        UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
+        Vector3 mousePoint = new Vector3(t.mScreenPosition.x, Camera.main.pixelHeight - t.mScreenPosition.y, 0.0f);
+        Ray ray = Camera.main.ScreenPointToRay(mousePoint);
+        RaycastHit hit = new RaycastHit();
         // Only this collider is tested, up to 1000 units away.
         if (mCollider.Raycast(ray, out hit, 1000.0f)) {
             GlobalEvent.fire(wbEvent.gameplay_model_onclick, mCollider.gameObject, null);
@@ -35,9 +35,9 @@ public class ModelClickCtrl : ModelController
             return;
         }
 
-        UnityEngine.Vector3 mousePoint = new UnityEngine.Vector3(t.mScreenPosition.x, UnityEngine.Camera.main.pixelHeight - t.mScreenPosition.y, 0.0f);
-        UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(mousePoint);
-        UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
+        Vector3 mousePoint = new Vector3(t.mScreenPosition.x, Camera.main.pixelHeight - t.mScreenPosition.y, 0.0f);
+        Ray ray = Camera.main.ScreenPointToRay(mousePoint);
+        RaycastHit hit = new RaycastHit();
         if (mCollider.Raycast(ray, out hit, 1000.0f)) {
             GlobalEvent.fire(wbEvent.gameplay_model_onDBclick, mCollider.gameObject, null);
         }

@@ -54,7 +54,7 @@ public class WB_V4d_F
 
 public class WB_Rect_I
 {
-    public UnityEngine.RectInt value;
+    public RectInt value;
 
     public int read(string[] param, int seek_offset)
     {
@@ -75,9 +75,9 @@ public class WB_Touch
     public int mFingureId;
     public UIGestureRecognizerState mPhase;
     public float mTimeStamp;
-    public UnityEngine.Vector2 mRawPosition;
-    public UnityEngine.Vector2 mPosition;
-    public UnityEngine.Vector2 mDeltaPosition;
+    public Vector2 mRawPosition;
+    public Vector2 mPosition;
+    public Vector2 mDeltaPosition;
     public float mTime;
     public float mDeltaTime;
 
@@ -98,8 +98,8 @@ public class WB_Touch
         mRawPosition.x = float.Parse(x);
         mRawPosition.y = float.Parse(y);
         mPosition = mRawPosition;
-        mDeltaPosition = UnityEngine.Vector2.zero;
-        mTimeStamp = UnityEngine.Time.realtimeSinceStartup;
+        mDeltaPosition = Vector2.zero;
+        mTimeStamp = Time.realtimeSinceStartup;
         mTime = 0f;
         mDeltaTime = 0f;
         return seek_offset;
@@ -122,7 +122,7 @@ public class WB_TouchZoom
         string scale = param[seek_offset++];
         mPhase = (UIGestureRecognizerState)int.Parse(phase);
         mScale = float.Parse(scale);
-        mTimeStamp = UnityEngine.Time.realtimeSinceStartup;
+        mTimeStamp = Time.realtimeSinceStartup;
         mDeltaTime = 0f;
         return seek_offset;
     }
@@ -130,8 +130,8 @@ public class WB_TouchZoom
 
 public class WB_Click
 {
-    public UnityEngine.Vector2 mRawPosition;
-    public UnityEngine.Vector2 mScreenPosition;
+    public Vector2 mRawPosition;
+    public Vector2 mScreenPosition;
     public float mTimeStamp;
 
     /// <summary>
@@ -145,7 +145,7 @@ public class WB_Click
         mRawPosition.x = float.Parse(x);
         mRawPosition.y = float.Parse(y);
         mScreenPosition = mRawPosition;
-        mTimeStamp = UnityEngine.Time.realtimeSinceStartup;
+        mTimeStamp = Time.realtimeSinceStartup;
         return seek_offset;
     }
 }
